@@ -61,7 +61,7 @@ namespace Stubs
                 Environment.Exit(2);
             }
 
-            ServiceHost host = Open(args[0]);
+            Open(args[0]);
             Console.WriteLine("Update service stand-in listening at " + UpdateServerClientFactory.EndpointAddress.Uri);
             Thread.Sleep(Timeout.Infinite);
         }
