@@ -41,6 +41,18 @@ namespace UpdateService.Tests
         }
 
         [Fact]
+        public void UpdatesFromTheCheckHandler()
+        {
+            using (new Service("A|1.0|first"))
+            using (UpdateManager manager = NewManager())
+            {
+                manager.GetAvailableUpdatesCompleted += (sender, e) => manager.Update();
+                manager.BeginGetAvailableUpdatesAsync();
+                Assert.Equal(UpdateErrorCode.NoError, Service.Next(_updates));
+            }
+        }
+
+        [Fact]
         public void UpdateThrowsWithoutServiceAndReconnectsOnceItIsUp()
         {
             using (UpdateManager manager = NewManager())

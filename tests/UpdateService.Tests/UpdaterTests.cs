@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Threading;
@@ -21,14 +22,7 @@ namespace UpdateService.Tests
         /// </summary>
         private static List<UpdateStatus> Run(string lastUpdateCheck, int milliseconds, params string[] catalogue)
         {
-            using (RegistryKey key = Registry.LocalMachine.CreateSubKey(KeyName))
-            {
-                if (lastUpdateCheck == null)
-                    key.DeleteValue(ValueName, false);
-                else
-                    key.SetValue(ValueName, lastUpdateCheck);
-            }
-
+            SetLastUpdateCheck(lastUpdateCheck);
             var found = new List<UpdateStatus>();
             var raised = new ManualResetEvent(false);
             using (new Service(catalogue))
@@ -44,6 +38,17 @@ namespace UpdateService.Tests
                 updater.Stop();
             }
             return found;
+        }
+
+        private static void SetLastUpdateCheck(string lastUpdateCheck)
+        {
+            using (RegistryKey key = Registry.LocalMachine.CreateSubKey(KeyName))
+            {
+                if (lastUpdateCheck == null)
+                    key.DeleteValue(ValueName, false);
+                else
+                    key.SetValue(ValueName, lastUpdateCheck);
+            }
         }
 
         private static string LastUpdateCheck()
@@ -83,6 +88,29 @@ namespace UpdateService.Tests
         {
             Assert.Empty(Run("not a time", 4000, "A|1.0|first"));
             AssertRecent(LastUpdateCheck());
+        }
+
+        [Fact]
+        public void ChecksAgainADayLaterAfterTheServiceRestarted()
+        {
+            SetLastUpdateCheck(null);
+            var found = new BlockingCollection<UpdateStatus>();
+            var updater = new Updater();
+            updater.UpdateFound += (sender, status) => found.Add(status);
+            using (new Service("A|1.0|first"))
+            {
+                updater.Start();
+                Service.Next(found);
+            }
+
+            SetLastUpdateCheck(DateTime.Now.AddDays(-2).ToString(CultureInfo.InvariantCulture));
+            using (new Service("B|2.0|second"))
+            {
+                UpdateStatus status;
+                Assert.True(found.TryTake(out status, 20000), "no check a day later");
+                Assert.Equal(new[] { "B 2.0" }, Service.Names(status));
+            }
+            updater.Stop();
         }
 
         [Theory]

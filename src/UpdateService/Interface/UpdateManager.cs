@@ -105,18 +105,22 @@ namespace Tobii.UpdateService.Interface
 
         public void OnUpdateCompleted(UpdateStatus status)
         {
+            // The client is taken out before the event is raised, so a handler's next request gets
+            // a fresh one, and aborted after it, so handlers still run while the channel exists.
+            UpdateServerClient client = _updateClient;
+            _updateClient = null;
             UpdateCompleted.Raise(this, new GenericEventArgs<UpdateErrorCode>(status.ErrorCode));
 
-            // The event is raised before the client is released, so handlers still run while the
-            // channel exists.
-            DisposeUpdateClient();
+            client?.Abort();
         }
 
         public void OnGetAvailableUpdatesCompleted(UpdateStatus status)
         {
+            UpdateServerClient client = _updateClient;
+            _updateClient = null;
             GetAvailableUpdatesCompleted.Raise(this, new GenericEventArgs<UpdateStatus>(status));
 
-            DisposeUpdateClient();
+            client?.Abort();
         }
 
         protected override void Dispose(bool isDisposingManagedResources)
@@ -139,6 +143,7 @@ namespace Tobii.UpdateService.Interface
                     return;
             }
 
+            DisposeUpdateClient();
             _updateClient = UpdateServerClientFactory.CreateClient(this);
         }
 

@@ -58,7 +58,7 @@ namespace Tobii.UpdateService.Interface
                     try
                     {
                         // Look for update
-                        RegistryKey lastUpdateKey = Registry.LocalMachine.OpenSubKey(LastUpdateRegKey, true);
+                        using (RegistryKey lastUpdateKey = Registry.LocalMachine.OpenSubKey(LastUpdateRegKey, true))
                         // The key is opened for writing under LocalMachine; a missing key means no
                         // check is made. Access errors land in the catch blocks.
                         if (lastUpdateKey != null)
@@ -69,7 +69,7 @@ namespace Tobii.UpdateService.Interface
                             {
                                 if (_updateClient != null)
                                 {
-                                    _updateClient.Close();
+                                    _updateClient.Abort();
                                     _updateClient = null;
                                 }
 
