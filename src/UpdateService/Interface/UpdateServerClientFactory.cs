@@ -24,9 +24,7 @@ namespace Tobii.UpdateService.Interface
                     SendTimeout = new TimeSpan(0, 0, 5)
                 };
 
-                var client = new UpdateServerClient(new InstanceContext(handler), binding, EndpointAddress);
-
-                return client;
+                return new UpdateServerClient(new InstanceContext(handler), binding, EndpointAddress);
             }
             catch (Exception e)
             {
