@@ -126,8 +126,7 @@ namespace Tobii.UpdateService.Interface
             }
 
             TimeSpan difference = DateTime.Now - lastUpdateTime;
-            bool interval = difference.TotalDays > 1;
-            return interval;
+            return difference.TotalDays > 1;
         }
     }
 }
